@@ -1,4 +1,3 @@
-using System.Net.Http.Headers;
 using System.Web.Http.Controllers;
 using System.Web.Http.ModelBinding;
 using System.Web.Http.ValueProviders;
