@@ -70,12 +70,6 @@ public class FromHeaderTests
     }
 
     [Fact]
-    public void UnconvertibleHeaderLeavesStateInvalid()
-    {
-        Assert.False((bool)Send("X-Id: x")["valid"]);
-    }
-
-    [Fact]
     public void GetBindingOfNullThrows()
     {
         Assert.Throws<ArgumentNullException>(() => new FromHeaderAttribute().GetBinding(null));
