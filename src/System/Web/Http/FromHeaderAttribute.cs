@@ -17,10 +17,9 @@ namespace System.Web.Http
         public override HttpParameterBinding GetBinding(HttpParameterDescriptor parameter)
         {
             if (parameter == null) throw new ArgumentNullException(nameof(parameter));
-            var config = parameter.Configuration;
             // A fresh default ModelBinderAttribute picks the binder from configuration by
             // parameter type alone.
-            var modelBinder = new ModelBinderAttribute().GetModelBinder(config, parameter.ParameterType);
+            var modelBinder = new ModelBinderAttribute().GetModelBinder(parameter.Configuration, parameter.ParameterType);
 
             // The header factory is the only value provider here, so route, query and body values
             // are never consulted for this parameter.
