@@ -2,7 +2,6 @@ namespace System.Web.Http
 {
     using System.Collections.Generic;
     using System.Globalization;
-    using System.Linq;
     using System.Net.Http.Headers;
     using System.Web.Http.ValueProviders;
 
@@ -34,8 +33,7 @@ namespace System.Web.Http
             }
 
             // Repeated headers become one string, e.g. "a" and "b" give "a,b".
-            string join = string.Join(",", values.ToArray());
-            return new ValueProviderResult(values, join, CultureInfo.InvariantCulture);
+            return new ValueProviderResult(values, string.Join(",", values), CultureInfo.InvariantCulture);
         }
 
         private static string RemovePrefixes(string key)
